@@ -248,6 +248,8 @@ public class play : MonoBehaviour
 
 		void game_finished ()
 		{
+				// As in goto_menu, time is running again before the menu loads.
+				Time.timeScale = 1.0f;
 				Application.LoadLevel ("menu");
 		}
 }
