@@ -31,7 +31,7 @@ public class tk2dcam : MonoBehaviour
 		{
 				bool levelcompleted = GameObject.Find ("Police Motorbike").GetComponent<CollisionScript> ().level_completed;
 				bool levelStarted = GameObject.Find ("timer").GetComponent<play> ().levelStarted;
-				gameover = car.GetComponent<CollisionScript> ().game_over;
+				gameover = gameover || car.GetComponent<CollisionScript> ().game_over;
 				// Game over fires only after start_level has run, and only while the bike has
 				// neither crashed nor finished.
 				if (count <= 0 && gameover == false && levelcompleted == false && levelStarted == true) {
@@ -51,7 +51,7 @@ public class tk2dcam : MonoBehaviour
 						car.GetComponent<Rigidbody> ().isKinematic = true;
 						gameover = true;
 				}
-				count = count - Time.deltaTime;
+				count = Mathf.Max (count - Time.deltaTime, 0f);
 				// For count 130 this gives minutes 2 and seconds 10, shown as "02:10".
 				float minutes = Mathf.FloorToInt (count / 60f);
 				float seconds = Mathf.FloorToInt (count % 60f);

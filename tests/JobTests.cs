@@ -147,6 +147,7 @@ public class JobTests : IDisposable
 		Assert.Equal(0, Y("game_over_screen"), 2);
 		Assert.True(Kinematic);
 		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(2, Count("hiding canvas"));
 	}
 
 	[Fact]

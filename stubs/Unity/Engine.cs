@@ -246,6 +246,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static int FloorToInt(float f) => (int)Math.Floor(f);
+		public static float Max(float a, float b) => Math.Max(a, b);
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
