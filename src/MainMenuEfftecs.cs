@@ -36,7 +36,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 	void btnFun()
 	{
 		if(!btnPress){
-			TsAdsManager.RateUs();
+			TsAdsManager.LoadMoreFun();
 		}
 	}
 	void btnRateUs()

@@ -58,13 +58,14 @@ public class JobTests : IDisposable
 	static CollisionScript Bike => Find("Police Motorbike").GetComponent<CollisionScript>();
 
 	[Fact]
-	public void Menu_SlidesButtonsIn_PlayOpensLevelSelection_RateUsAndFunOpenStorePage()
+	public void Menu_SlidesButtonsIn_PlayOpensLevelSelection_RateUsOpensStorePage_FunOpensPublisherPage()
 	{
 		Do("wait 2");
 		Assert.Equal(-0.570938, Y("Play"), 3);
 		Assert.Equal(-1.348544, Y("RateUs"), 3);
 		Do("send MainMenu btnRateUs", "send MainMenu btnFun");
-		Assert.Equal(2, Count("OpenURL market://details?id=com.example.policechase"));
+		Assert.Equal(1, Count("OpenURL market://details?id=com.example.policechase"));
+		Assert.Equal(1, Count("OpenURL market://search?q=pub:Example Publisher A"));
 		Do("send MainMenu btnPlay");
 		Assert.Equal("levelselection", SceneManager.sceneName);
 	}
