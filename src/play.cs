@@ -184,6 +184,7 @@ public class play : MonoBehaviour
 				// Without this, the menu would load with time still frozen after a pause or game
 				// over.
 				Time.timeScale = 1.0f;
+				AudioListener.pause = false;
 				Application.LoadLevel ("menu");
 		}
 
@@ -250,6 +251,7 @@ public class play : MonoBehaviour
 		{
 				// As in goto_menu, time is running again before the menu loads.
 				Time.timeScale = 1.0f;
+				AudioListener.pause = false;
 				Application.LoadLevel ("menu");
 		}
 }

@@ -260,10 +260,10 @@ public class JobTests : IDisposable
 		Assert.Equal(("playscreen", 2), (SceneManager.sceneName, PlayerPrefs.GetInt("levelConditions")));
 		Do("wait 2", "send timer goto_menu");
 		Assert.Equal(1, Count("AdMob interstitial interstitial-unit show"));
-		Assert.Equal(("menu", 1f), (SceneManager.sceneName, Time.timeScale));
+		Assert.Equal(("menu", 1f, false), (SceneManager.sceneName, Time.timeScale, AudioListener.pause));
 		Open(1, 2);
 		Do("send timer game_finished", "wait 2");
-		Assert.Equal(("menu", 1f), (SceneManager.sceneName, Time.timeScale));
+		Assert.Equal(("menu", 1f, false), (SceneManager.sceneName, Time.timeScale, AudioListener.pause));
 		Assert.Equal(-0.570938, Y("Play"), 3);
 	}
 
