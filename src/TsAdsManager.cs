@@ -66,9 +66,16 @@ public class TsAdsManager : MonoBehaviour
 			BannerPosLoc = BannerPosition.ToString();
 			AccountNameLoc=GameAccount.ToString();
 			GameGenreLoc = GameGenre.ToString();
+		#if UNITY_IOS
+		AMBannerLoc = APBannerID;
+		AMInterstitialLoc = APInterstitialID;
+		#else
 		AMBannerLoc = PSBannerID;
 		AMInterstitialLoc = PSInterstitialID;
+		#endif
 		AndroidUnityIDLoc = PSUnityID;
+		IOSUnityIDLoc = APUnityID;
+		AppleUrlLoc = AppleURL;
 		GooglePackageLoc = GooglePackage;
 		InitializeAdmobBanner();
 		InitializeAdmobInterstitial();
@@ -182,7 +189,11 @@ public class TsAdsManager : MonoBehaviour
 	{
 		if (!GameManager.Instance.b_ExitDialogEnable)
 		{
+			#if UNITY_IOS
+			Application.OpenURL (AppleUrlLoc);
+			#else
 			Application.OpenURL ("market://details?id=" + GooglePackageLoc);
+			#endif
 		}
 	}
 
