@@ -44,8 +44,7 @@ public class play : MonoBehaviour
 						// The bike stays kinematic while the briefing is shown, so physics cannot
 						// move it. start_level releases it.
 						car.GetComponent<Rigidbody> ().isKinematic = true;
-						Vector3 newPosition1 = new Vector3 (645.0f, -0.15f, 536.5f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (645.0f, -0.15f, 536.5f);
 						car.transform.rotation = Quaternion.Euler (0, 0, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (225.62f, 2.05f, 689.83f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, -93f, 0);
@@ -65,8 +64,7 @@ public class play : MonoBehaviour
 				// Places the bike, the "intermediate" object and one CollisionScript anim object
 				// for each level. Levels 2, 4 and 7 use anim2, and level 6 moves neither.
 				if (currentLevelCondition == 2) {
-						Vector3 newPosition1 = new Vector3 (223.17f, -0.15f, 150.4f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (223.17f, -0.15f, 150.4f);
 						car.transform.rotation = Quaternion.Euler (0, 0, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (548.43f, 2.05f, 514.97f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, 174, 0);
@@ -74,8 +72,7 @@ public class play : MonoBehaviour
 						car.GetComponent<CollisionScript> ().anim2.transform.rotation = Quaternion.Euler (0, 215f, 0);
 				}
 				if (currentLevelCondition == 3) {
-						Vector3 newPosition1 = new Vector3 (675.04f, -0.15f, 306.86f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (675.04f, -0.15f, 306.86f);
 						car.transform.rotation = Quaternion.Euler (0, 0, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (322.99f, 2.05f, 368.46f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, 180, 0);
@@ -83,8 +80,7 @@ public class play : MonoBehaviour
 						car.GetComponent<CollisionScript> ().anim.transform.rotation = Quaternion.Euler (0, -101f, 0);
 				}
 				if (currentLevelCondition == 4) {
-						Vector3 newPosition1 = new Vector3 (537.06f, -0.15f, 358.9f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (537.06f, -0.15f, 358.9f);
 						car.transform.rotation = Quaternion.Euler (0, 180f, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (402.48f, 2.05f, 73.62f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, 270f, 0);
@@ -92,8 +88,7 @@ public class play : MonoBehaviour
 						car.GetComponent<CollisionScript> ().anim2.transform.rotation = Quaternion.Euler (0, 321, 0);
 				}
 				if (currentLevelCondition == 5) {
-						Vector3 newPosition1 = new Vector3 (153.27f, -0.15f, 453.48f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (153.27f, -0.15f, 453.48f);
 						car.transform.rotation = Quaternion.Euler (0, 270f, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (438.98f, 2.05f, 365.25f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, 270f, 0);
@@ -101,15 +96,13 @@ public class play : MonoBehaviour
 						car.GetComponent<CollisionScript> ().anim.transform.rotation = Quaternion.Euler (0, 123f, 0);
 				}
 				if (currentLevelCondition == 6) {
-						Vector3 newPosition1 = new Vector3 (314.12f, -0.15f, 204.6f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (314.12f, -0.15f, 204.6f);
 						car.transform.rotation = Quaternion.Euler (0, 90, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (578.8f, 2.05f, 541.93f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, 0, 0);
 				}
 				if (currentLevelCondition == 7) {
-						Vector3 newPosition1 = new Vector3 (574.63f, -0.15f, 461.95f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (574.63f, -0.15f, 461.95f);
 						car.transform.rotation = Quaternion.Euler (0, 0, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (444.86f, 2.05f, 788.13f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, 90, 0);
@@ -117,8 +110,7 @@ public class play : MonoBehaviour
 						car.GetComponent<CollisionScript> ().anim2.transform.rotation = Quaternion.Euler (0, -197, 0);
 				}
 				if (currentLevelCondition == 8) {
-						Vector3 newPosition1 = new Vector3 (639.4f, -0.15f, 619.7f);
-						car.transform.position = newPosition1;
+						car.transform.position = new Vector3 (639.4f, -0.15f, 619.7f);
 						car.transform.rotation = Quaternion.Euler (0, 0, 0);
 						GameObject.Find ("intermediate").transform.localPosition = new Vector3 (531.74f, 2.05f, 226.2f);
 						GameObject.Find ("intermediate").transform.rotation = Quaternion.Euler (0, 180, 0);
@@ -217,22 +209,21 @@ public class play : MonoBehaviour
 				levelStarted = true;
 				// Countdown in seconds for each level. It is set here, after tk2dcam.Start has set
 				// 200, so these values are the ones that count down.
-				int currentLevelCondition1 = PlayerPrefs.GetInt ("levelConditions");
-				if (currentLevelCondition1 == 1) {
+				if (currentLevelCondition == 1) {
 			GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 130f;
-				} else if (currentLevelCondition1 == 2) {
+				} else if (currentLevelCondition == 2) {
 						GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 140f;
-				} else if (currentLevelCondition1 == 3) {
+				} else if (currentLevelCondition == 3) {
 						GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 130f;
-				} else if (currentLevelCondition1 == 4) {
+				} else if (currentLevelCondition == 4) {
 						GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 110f;
-				} else if (currentLevelCondition1 == 5) {
+				} else if (currentLevelCondition == 5) {
 						GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 130f;
-				} else if (currentLevelCondition1 == 6) {
+				} else if (currentLevelCondition == 6) {
 						GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 100f;
-				} else if (currentLevelCondition1 == 7) {
+				} else if (currentLevelCondition == 7) {
 						GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 110f;
-				} else if (currentLevelCondition1 == 8) {
+				} else if (currentLevelCondition == 8) {
 						GameObject.Find ("tk2dCamera").GetComponent<tk2dcam> ().count = 160f;
 				}
 		}
