@@ -77,11 +77,7 @@ public class CollisionScript : MonoBehaviour {
 			// Kinematic so physics cannot move the car while it is parked at a fixed spot during
 			// the scene.
 			car.GetComponent<Rigidbody>().isKinematic = true;  
-			Vector3 epos;   
-			epos.x = 78.6f;  
-			epos.y = 0;  
-			epos.z = 303.1f;  
-			car.transform.position = epos;  
+			car.transform.position = new Vector3(78.6f,0f,303.1f);
 			car.transform.rotation = Quaternion.Euler(0,90,0);  
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
@@ -112,11 +108,7 @@ public class CollisionScript : MonoBehaviour {
 		if(other.transform.name == "intermediate" && levelcond ==2 &&!collided && !game_over){  
 			print("level 2 collision occured");  
 			car.GetComponent<Rigidbody>().isKinematic = true;  
-			Vector3 epos;   
-			epos.x = 78.6f;  
-			epos.y = 0;  
-			epos.z = 303.1f;  
-			car.transform.position = epos;  
+			car.transform.position = new Vector3(78.6f,0f,303.1f);
 			car.transform.rotation = Quaternion.Euler(0,90,0);  
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
@@ -146,11 +138,7 @@ public class CollisionScript : MonoBehaviour {
 			if(int_count==2){
 				car.GetComponent<Rigidbody>().isKinematic = true;  
 		    	AudioListener.pause=true;  
-				Vector3 epos;   
-				epos.x = 78.6f;  
-				epos.y = 0;  
-				epos.z = 303.1f;  
-				car.transform.position = epos;  
+				car.transform.position = new Vector3(78.6f,0f,303.1f);
 				car.transform.rotation = Quaternion.Euler(0,90,0);  
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
@@ -207,11 +195,7 @@ public class CollisionScript : MonoBehaviour {
 		if(other.transform.name == "intermediate" && levelcond ==4 &&!collided && !game_over){ 
 			print("level 4 collision occured");  
 			car.GetComponent<Rigidbody>().isKinematic = true; 
-			Vector3 epos;   
-			epos.x = 78.6f;  
-			epos.y = 0;  
-			epos.z = 303.1f;  
-			car.transform.position = epos;  
+			car.transform.position = new Vector3(78.6f,0f,303.1f);
 			car.transform.rotation = Quaternion.Euler(0,90,0);  
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
@@ -237,11 +221,7 @@ public class CollisionScript : MonoBehaviour {
 			if(int_count==3){
 				car.GetComponent<Rigidbody>().isKinematic = true;  
 				AudioListener.pause=true;  
-				Vector3 epos;   
-				epos.x = 78.6f;  
-				epos.y = 0;  
-				epos.z = 303.1f;  
-				car.transform.position = epos;  
+				car.transform.position = new Vector3(78.6f,0f,303.1f);
 				car.transform.rotation = Quaternion.Euler(0,90,0);  
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
@@ -307,11 +287,7 @@ public class CollisionScript : MonoBehaviour {
 		if(other.transform.name == "intermediate" && levelcond ==6 &&!collided && !game_over){ 
 			print("level 6 collision occured");  
 			car.GetComponent<Rigidbody>().isKinematic = true;  
-			Vector3 epos;   
-			epos.x = 78.6f;  
-			epos.y = 0;  
-			epos.z = 303.1f;  
-			car.transform.position = epos;  
+			car.transform.position = new Vector3(78.6f,0f,303.1f);
 			car.transform.rotation = Quaternion.Euler(0,90,0);  
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
@@ -336,11 +312,7 @@ public class CollisionScript : MonoBehaviour {
 		if(other.transform.name == "intermediate" && levelcond ==7 &&!collided && !game_over){ 
 			print("level 7 collision occured");  
 			car.GetComponent<Rigidbody>().isKinematic = true;  
-			Vector3 epos;   
-			epos.x = 78.6f;  
-			epos.y = 0;  
-			epos.z = 303.1f;  
-			car.transform.position = epos;  
+			car.transform.position = new Vector3(78.6f,0f,303.1f);
 			car.transform.rotation = Quaternion.Euler(0,90,0);  
 			GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 			GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
@@ -367,11 +339,7 @@ public class CollisionScript : MonoBehaviour {
 			if(int_count==4){
 				car.GetComponent<Rigidbody>().isKinematic = true;  
 		    	AudioListener.pause=true;  
-				Vector3 epos;   
-				epos.x = 78.6f;  
-				epos.y = 0;  
-				epos.z = 303.1f;  
-				car.transform.position = epos;  
+				car.transform.position = new Vector3(78.6f,0f,303.1f);
 				car.transform.rotation = Quaternion.Euler(0,90,0);  
 				GameObject.Find("intermediate").transform.localPosition = new Vector3(0f,0f,0f);  
 				GameObject.Find("intermediate").transform.rotation = Quaternion.Euler(0,0,0); 
