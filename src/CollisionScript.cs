@@ -483,10 +483,10 @@ public class CollisionScript : MonoBehaviour {
 					t = 0;
 					isAnimStarted = false;
 					climbed = false;
-					int tempLevel = PlayerPrefs.GetInt("levelConditions");  
+					int levelcond = PlayerPrefs.GetInt("levelConditions");
 					// Level 8 is the last, so it shows the game-complete screen instead of the
 					// level-complete one.
-					if(tempLevel == 8){   
+					if(levelcond == 8){   
 						map.SetActive(false);  
 						iTween.MoveTo(GameObject.Find("timer"), iTween.Hash("y", 4f, "time", 0.0f, "delay", 0f, "easetype", iTween.EaseType.linear));
 						iTween.MoveTo(GameObject.Find("pause_button"), iTween.Hash("y", 4f, "time", 0.0f, "delay", 0f, "easetype", iTween.EaseType.linear));
@@ -565,8 +565,8 @@ public class CollisionScript : MonoBehaviour {
 				t3 = 0;
 				climbed=false;
 				isAnim3started = false;
-				int tempLevel = PlayerPrefs.GetInt("levelConditions");
-				if (tempLevel==5){
+				int levelcond = PlayerPrefs.GetInt("levelConditions");
+				if (levelcond==5){
 					iTween.MoveTo(GameObject.Find("level_complete_screen"), iTween.Hash("y", 0f, "time", 0.5f, "delay", 0.5f, "easetype", iTween.EaseType.linear,"oncomplete", "stuck","oncompletetarget", gameObject));
 				}  
 			}
