@@ -115,18 +115,15 @@ public class TsAdsManager : MonoBehaviour
 	{
 		if(GameGenreLoc.Equals("Game2D"))
 		{
-			AdRequest request = new AdRequest.Builder().TagForChildDirectedTreatment(true).Build();
-			return request;
+			return new AdRequest.Builder().TagForChildDirectedTreatment(true).Build();
 		}
 		else if(GameGenreLoc.Equals("Game3D"))
 		{
-			AdRequest request = new AdRequest.Builder().Build();
-			return request;
+			return new AdRequest.Builder().Build();
 		}
 		else
 		{
-			AdRequest request = new AdRequest.Builder().Build();
-			return request;
+			return new AdRequest.Builder().Build();
 		}
 	}
 
@@ -157,13 +154,6 @@ public class TsAdsManager : MonoBehaviour
 
 	public static void ShowUnityAd()
 	{			
-		string appId = null;
-		#if UNITY_ANDROID
-		appId = AndroidUnityIDLoc;
-		#elif UNITY_IOS
-		appId = IOSUnityIDLoc;
-		#endif
-		
 		if (Advertisement.IsReady())
 		{
 			Advertisement.Show ();
