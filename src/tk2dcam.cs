@@ -71,9 +71,9 @@ public class tk2dcam : MonoBehaviour
 				GameObject.Find ("Brake").GetComponent<Image> ().color = new Color (1f, 1f, 1f, 0f);
 				GameObject.Find ("Right").GetComponent<Image> ().color = new Color (1f, 1f, 1f, 0f);
 				GameObject.Find ("Left").GetComponent<Image> ().color = new Color (1f, 1f, 1f, 0f);
-				// del waits one second of scaled time. That is longer than the pause panel's 0.5 s
-				// delay plus its 0.25 s slide, so the panel is in place before time stops.
-				StartCoroutine (del ());
+				// freeze_after_delay waits one second of scaled time. That is longer than the pause
+				// panel's 0.5 s delay plus its 0.25 s slide, so the panel is in place before time stops.
+				StartCoroutine (freeze_after_delay ());
 				AudioListener.pause = true;
 				iTween.MoveTo (GameObject.Find ("pause_screen"), iTween.Hash ("y", 0f, "time", .25f, "delay", .5f, "easetype", 
 			                                                         iTween.EaseType.linear));
@@ -84,7 +84,7 @@ public class tk2dcam : MonoBehaviour
 				                                                      iTween.EaseType.linear));
 		}
 
-		IEnumerator del ()
+		IEnumerator freeze_after_delay ()
 		{
 				yield return new WaitForSeconds (1f);
 				Time.timeScale = 0.0f;
