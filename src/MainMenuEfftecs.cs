@@ -6,7 +6,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 	/// <summary>
 	/// Set while the exit dialog is shown; the menu buttons ignore taps until btnNo clears it.
 	/// </summary>
-	bool btnPress;
+	bool exitDialogShown;
 	void Start () 
 	{
 		iTween.MoveTo(GameObject.Find("Play"),iTween.Hash("y",-0.570938f,"time",1.5f,"delay",0f,"easetype",iTween.EaseType.easeOutElastic));
@@ -24,30 +24,30 @@ public class MainMenuEfftecs : MonoBehaviour {
 			iTween.MoveTo(GameObject.Find ("RateUs"),iTween.Hash("y",-4f,"time",0.5f,"delay",0f,"easetype",iTween.EaseType.easeOutElastic));
 			// The half-second delay lets the buttons slide away before the dialog drops in.
 			iTween.MoveTo(GameObject.Find ("Dialog"),iTween.Hash("y",0f,"time",0.5f,"delay",0.5f,"easetype",iTween.EaseType.easeInOutQuad));
-			btnPress = true;
+			exitDialogShown = true;
 		}
 	}
 	void btnPlay()
 	{
-		if(!btnPress){
+		if(!exitDialogShown){
 		Application.LoadLevel("levelselection");
 		}
 	}
 	void btnFun()
 	{
-		if(!btnPress){
+		if(!exitDialogShown){
 			TsAdsManager.LoadMoreFun();
 		}
 	}
 	void btnRateUs()
 	{
-		if(!btnPress){
+		if(!exitDialogShown){
 			TsAdsManager.RateUs();
 		}
 	}
 
 	/// <summary>
-	/// Not gated by btnPress, since it is only reachable from the dialog.
+	/// Not gated by exitDialogShown, since it is only reachable from the dialog.
 	/// </summary>
 	void btnYes()
 	{
@@ -57,7 +57,7 @@ public class MainMenuEfftecs : MonoBehaviour {
 	
 	void btnNo()
 	{
-		btnPress = false;
+		exitDialogShown = false;
 		iTween.MoveTo (GameObject.Find ("Dialog"), iTween.Hash ("y", -6f, "time", 0.5f, "delay", 0.3f, "easetype", iTween.EaseType.easeInOutQuad));
 		// Same targets as Start, so the buttons return to their opening layout.
 		iTween.MoveTo(GameObject.Find("Play"),iTween.Hash("y",-0.570938f,"time",1.5f,"delay",0f,"easetype",iTween.EaseType.easeOutElastic));
