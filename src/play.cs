@@ -173,8 +173,8 @@ public class play : MonoBehaviour
 		void goto_menu ()
 		{
 				TsAdsManager.ShowAdmobInterstitial ();
-				// Without this, the menu would load with time still frozen after a pause or game
-				// over.
+				// Without these, the menu would load with time still frozen and sound paused after a
+				// pause or game over.
 				Time.timeScale = 1.0f;
 				AudioListener.pause = false;
 				Application.LoadLevel ("menu");
